@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker component for photo point objects.
+/// </summary>
+public class PhotoPoint : MonoBehaviour {
+	
+
+}

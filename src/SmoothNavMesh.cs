@@ -1,0 +1,15 @@
+using UnityEngine;
+/// <summary>
+/// Empty component; attaching it changes nothing at runtime.
+/// </summary>
+public class SmoothNavMesh : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class UI_ShowMeFuelAndRepair : MonoBehaviour {
+
+	ChopperControls chopperControls;
+	void Start () {
+		chopperControls = GameManager.instance.Player.GetComponent<ChopperControls> ();
+	}
+
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.CompareTag("Player") ){
+			MenuManager.instance.FuelAndRepairButton.SetActive(true);
+			// Shares OnTheHelipad with the base trigger, so overlapping triggers can clear each
+			// other.
+			chopperControls.OnTheHelipad = true;
+		}
+	}
+	private void OnTriggerExit(Collider other)
+	{
+		if (other.CompareTag("Player") ){
+			MenuManager.instance.FuelAndRepairButton.SetActive(false);
+			chopperControls.OnTheHelipad = false;
+		}
+	}
+}
