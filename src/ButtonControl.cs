@@ -11,6 +11,7 @@ public class ButtonControl : Control {
 
 	protected override void Start ()
 	{
+		base.Start();
 		ControlRect = new Rect(0, 0, 200, 200);
 	}
 	

@@ -111,6 +111,7 @@ public class Control : MonoBehaviour {
 	protected virtual void Update()
 	{
 		UpdateTouches();
+		UpdateMouse();
 	}
 	
 	void UpdateMouse()

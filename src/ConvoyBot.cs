@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.AI;
 
-public class ConvoyBot : MonoBehaviour {
+public class ConvoyBot : ArmyBot {
 
     private int CurrentWayPoint;
     private NavMeshAgent agent;

@@ -38,6 +38,8 @@ public class MenuManagerCity : MonoBehaviour {
 	public GameObject LoadCargoButton;
 	public GameObject UnloadCargoButton;
 	public GameObject EnterBaseButton;
+	public GameObject FuelAndRepairButton;
+	public GameObject FuelButton;
 	public int RewardForMission;
 	public GameObject RewardPanel;
 	public Text RewardForMissionText;

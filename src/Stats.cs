@@ -62,9 +62,9 @@ public class Stats : MonoBehaviour {
 				agen.speed = 0; agen.angularSpeed = 0;	//ArmyBot stops choosing desired destination,
 				//and will stay on his place, waiting to solve obstacle problem
 			}
-			MenuManager.instance.RewardForMission += 50;
+			MenuManagerCity.instance.RewardForMission += 50;
 		} else {
-			MenuManager.instance.Die ();
+			MenuManagerCity.instance.Die ();
 		}
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.AI;
 
-public class TankBot : MonoBehaviour {
+public class TankBot : ArmyBot {
 
 	public enum canSeePlayer{NeverSaw = 0, SawBefore = 10, CanSee = 20};
 	public enum State{

@@ -24,12 +24,14 @@ public class TestAds : MonoBehaviour
 		loadingPanel.SetActive(true);
 		// Loading panel stays visible until OnAdsLoad reports, whether loading succeeded or not.
 		GBNHZinit.AddOnLoadListener(OnAdsLoad);
+		GBNCloud.AddOnLoadListener(OnLoad);
 	}
 
 	private void OnDisable()
 	{
 		// Unsubscribing on disable prevents callbacks into a disabled or destroyed object.
 		GBNHZinit.RemoveOnLoadListener(OnAdsLoad);
+		GBNCloud.RemoveOnLoadListener(OnLoad);
 	}
 
 	bool adsLoaded = false;

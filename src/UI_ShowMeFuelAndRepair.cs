@@ -10,7 +10,7 @@ public class UI_ShowMeFuelAndRepair : MonoBehaviour {
 	private void OnTriggerEnter(Collider other)
 	{
 		if (other.CompareTag("Player") ){
-			MenuManager.instance.FuelAndRepairButton.SetActive(true);
+			MenuManagerCity.instance.FuelAndRepairButton.SetActive(true);
 			// Shares OnTheHelipad with the base trigger, so overlapping triggers can clear each
 			// other.
 			chopperControls.OnTheHelipad = true;
@@ -19,7 +19,7 @@ public class UI_ShowMeFuelAndRepair : MonoBehaviour {
 	private void OnTriggerExit(Collider other)
 	{
 		if (other.CompareTag("Player") ){
-			MenuManager.instance.FuelAndRepairButton.SetActive(false);
+			MenuManagerCity.instance.FuelAndRepairButton.SetActive(false);
 			chopperControls.OnTheHelipad = false;
 		}
 	}

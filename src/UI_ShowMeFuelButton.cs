@@ -18,7 +18,7 @@ public class UI_ShowMeFuelButton : MonoBehaviour {
     {
         if (other.CompareTag("Player"))
         {
-            MenuManagerPolice.instance.FuelButton.SetActive(true);
+            MenuManagerCity.instance.FuelButton.SetActive(true);
             // ZeroRotation stops taking horizontal camera input while this flag is true.
             chopperControls.OnTheHelipad = true;
         }
@@ -28,7 +28,7 @@ public class UI_ShowMeFuelButton : MonoBehaviour {
     {
         if (other.CompareTag("Player"))
         {
-            MenuManagerPolice.instance.FuelButton.SetActive(false);
+            MenuManagerCity.instance.FuelButton.SetActive(false);
             chopperControls.OnTheHelipad = false;
         }
     }

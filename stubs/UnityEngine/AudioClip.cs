@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.AudioClip: no audio here; a blank placeholder.
+namespace UnityEngine
+{
+	public class AudioClip : Object { }
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.KeyCode: the keys the scripts read.
+namespace UnityEngine
+{
+	public enum KeyCode { None, Delete, P }
+}

@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.LayerMask: one bit per layer that a ray may hit.
+namespace UnityEngine
+{
+	public struct LayerMask
+	{
+		public int value;
+
+		public static implicit operator int(LayerMask mask) { return mask.value; }
+		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine.Random: int ranges exclude max, float ranges include it.
+namespace UnityEngine
+{
+	public static class Random
+	{
+		static System.Random rng = new System.Random();
+
+		public static void InitState(int seed) { rng = new System.Random(seed); }
+
+		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+
+		public static float Range(float min, float max) { return min + (max - min) * (rng.Next(0, 16777217) / 16777216f); }
+	}
+}

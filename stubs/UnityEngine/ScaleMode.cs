@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.ScaleMode.
+namespace UnityEngine
+{
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+}
