@@ -11,6 +11,7 @@ public static class Scenes {
 	public static GameObject Obj(string name, Transform parent, bool active = true, bool rect = false){
 		GameObject go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
 		go.transform.parent = parent;
+		go.transform.localPosition = Vector3.zero;
 		go.SetActive(active);
 		return go;
 	}
