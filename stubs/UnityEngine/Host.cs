@@ -28,22 +28,22 @@ namespace UnityEngine
 			return go;
 		}
 
-		/// <summary>Runs an action at the start of the next frame, as callbacks from outside reach scripts.</summary>
+		/// <summary>Runs an action in the next frame, after Start, as callbacks from outside reach scripts.</summary>
 		public static void Later(Action action) { later.Add(action); }
 
-		/// <summary>Runs frames: Start, FixedUpdate steps, Update, due Invokes, LateUpdate, then the destroys.</summary>
+		/// <summary>Runs frames: Start, the actions passed to Later, FixedUpdate steps, Update, due Invokes, LateUpdate, then the destroys.</summary>
 		public static void Frame(int count = 1, float seconds = 0.02f)
 		{
 			for (int n = 0; n < count; n++) {
 				Time.unscaledDeltaTime = seconds;
 				Time.time += Time.deltaTime;
-				List<Action> now = later;
-				later = new List<Action>();
-				foreach (Action a in now) a();
 				List<MonoBehaviour> live = Scripts();
 				foreach (MonoBehaviour b in live) {
 					if (!b.started && Runs(b)) { b.started = true; Send(b, "Start"); }
 				}
+				List<Action> now = later;
+				later = new List<Action>();
+				foreach (Action a in now) a();
 				fixedTime += Time.deltaTime;
 				Time.inFixedStep = true;
 				try {
