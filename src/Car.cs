@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Car : MonoBehaviour {
 
-	public enum BotType{Civil, Criminal};
+	public enum BotType{Civil};
 	public Transform current_wp;
 	public BotType botType;
 	public bool inBrakeZone;

@@ -188,16 +188,15 @@ namespace UnityEngine
 		}
 
 		/// <summary>Copies an object with its children and components; the copies' fields point at the copies within it, as in the engine.</summary>
-		internal static T Instantiate<T>(T original, Action<Transform> place) where T : Object
+		internal static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			GameObject source = original is Component oc ? oc.gameObject : (GameObject)(Object)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			List<(Component, Component)> copies = new List<(Component, Component)>();
 			GameObject copy = CloneTree(source, null, map, copies);
 			copy.name = source.name + "(Clone)";
-			copy.transform.localPosition = source.transform.position;
-			copy.transform.localRotation = source.transform.rotation;
-			if (place != null) place(copy.transform);
+			copy.transform.localPosition = position;
+			copy.transform.localRotation = rotation;
 			foreach (var (from, to) in copies) CopyFields(from, to, map);
 			SetActiveTree(source, copy);
 			Activate(copy);

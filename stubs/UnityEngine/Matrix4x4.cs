@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public struct Matrix4x4
 	{
-		public float m00, m11, m22, m33, m03, m13;
+		public float m00, m11, m22, m33;
 
 		public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 }; } }
 	}

@@ -18,11 +18,9 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
-		public static T Instantiate<T>(T original) where T : Object { return Host.Instantiate(original, null); }
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return Host.Instantiate(original, root => { root.position = position; root.rotation = rotation; });
+			return Host.Instantiate(original, position, rotation);
 		}
 
 		/// <summary>Takes effect at the end of the frame.</summary>

@@ -5,9 +5,8 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public Vector3 centerOfMass;
-		public float mass = 1f;
 
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
+		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 
 		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 	}
