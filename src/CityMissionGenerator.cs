@@ -97,9 +97,8 @@ public class CityMissionGenerator : MonoBehaviour {
 			}
 			Distance=(LoadHere.position-UnloadHere.position).magnitude;
 			{
-				// Prestige upgrade level has no default here, so a missing key gives 0 and a zero
-				// reward.
-				int prestigeLevel = PlayerPrefs.GetInt("upgrade_" + MenuManagerCity.instance.SelectedHelicopter + "_" + 4);
+				// Prestige upgrade level defaults to 1, as ChopperControls reads its upgrade levels.
+				int prestigeLevel = PlayerPrefs.GetInt("upgrade_" + MenuManagerCity.instance.SelectedHelicopter + "_" + 4, 1);
 					Debug.Log("Prestige: "+prestigeLevel);
 				// Reward grows with distance and both place difficulties; e.g. 300 units,
 				// difficulties 1 and 1, prestige 1 gives 20, then times 0.8..1.2.
@@ -175,6 +174,7 @@ public class CityMissionGenerator : MonoBehaviour {
 	}
 
 	public void UnloadCargo(){
+		MenuManagerCity.instance.GiveHimSomeMoney(SelectedCargo.MoneyReward);
 		MenuManagerCity.instance.Win();
 	}
 }

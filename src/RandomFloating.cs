@@ -11,6 +11,7 @@ public class RandomFloating : MonoBehaviour
 	{
 		tr = transform;		
 		DefaultPos = tr.position;
+		TargetPos = DefaultPos;
 	}
 	
 	void Update () 

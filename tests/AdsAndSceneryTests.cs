@@ -45,16 +45,16 @@ public class AdsAndSceneryTests : EngineTest {
 		Transform random = Scenes.Add<CamRandomRotation>("RandomCam", null).transform;
 		Transform eye = Scenes.Add<PyramidEyeLookAtter>("Eye", null).transform;
 		Transform floating = Scenes.Add<RandomFloating>("Float", null).transform;
-		floating.position = new Vector3(3, 4, 5);
+		floating.position = new Vector3(40, -12, 100);
 		Vector3 angles = random.localEulerAngles;
 		Assert.InRange(angles.x, 15, 85);
 		Assert.True(angles.y <= 50 || angles.y >= 310);
 		for(int i=0;i<200;i++){
 			Host.Frame();
-			Vector3 d = floating.position - new Vector3(3, 4, 5);
+			Vector3 d = floating.position - new Vector3(40, -12, 100);
 			Assert.True(Mathf.Abs(d.x) <= 0.5f && Mathf.Abs(d.y) <= 0.5f && Mathf.Abs(d.z) <= 0.5f);
 		}
-		Assert.NotEqual(new Vector3(3, 4, 5), floating.position);
+		Assert.NotEqual(new Vector3(40, -12, 100), floating.position);
 		Assert.True(Vector3.Dot(eye.forward, cam.transform.position.normalized) > 0.9999f);
 	}
 }

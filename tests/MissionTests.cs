@@ -25,7 +25,6 @@ public class MissionTests : CityScene {
 	}
 
 	void CargoCity(){
-		PlayerPrefs.SetInt("upgrade_0_4", 1);
 		City(root => {
 			Place(root, "Helipad", Vector3.zero, 1, "North pad");
 			Place(root, "Helipad", new Vector3(300, 0, 0), 2, "South pad");
@@ -58,7 +57,9 @@ public class MissionTests : CityScene {
 		Assert.True(menu.SelectedMissionButton.activeSelf && menu.ReleaseRopeButton.activeSelf);
 		Assert.Equal("HeavyCargo(Clone)", cargo.HeavyCargo.name);
 		Assert.Equal(heavy.LoadHere.position, cargo.HeavyCargo.transform.position);
+		int money = menu.money;
 		cargo.UnloadCargo();
+		Assert.Equal(money + heavy.MoneyReward, menu.money);
 		Assert.True(menu.RewardPanel.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 	}
@@ -74,9 +75,9 @@ public class MissionTests : CityScene {
 				Assert.InRange(c.MoneyReward, (int)(basis * 0.8f), (int)(basis * 1.2f));
 			}
 		}
-		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("upgrade_0_4", 2);
 		cargo.GenerateMissionList();
-		Assert.Equal(0, cargo.AvailableCargo[0].MoneyReward);
+		Assert.InRange(cargo.AvailableCargo[0].MoneyReward, (int)(80 * 0.8f), (int)(80 * 1.2f));
 	}
 
 	[Fact]
