@@ -256,7 +256,8 @@ public class CarController : MonoBehaviour {
             {
                 if (_game.m_lpedal == 0)
                 {
-                   // Coasting decays motor torque by 5% each fixed step.
+                   // Coasting releases the brake and decays motor torque by 5% each fixed step.
+                   wc.brakeTorque = 0;
                    wc.motorTorque *= 0.95f;
                 }
                 else

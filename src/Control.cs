@@ -49,9 +49,9 @@ public class Control : MonoBehaviour {
 	List<int> fingers;
 	
 	/// <summary>
-	/// Captured once when the component is created, so later screen size changes are not reflected.
+	/// Read when used, so it follows the screen when it is resized or rotated.
 	/// </summary>
-	int screenHeight = Screen.height;
+	int screenHeight { get { return Screen.height; } }
 	
 
 	/// <summary>

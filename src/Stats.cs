@@ -35,8 +35,8 @@ public class Stats : MonoBehaviour {
 			// Amount is scaled by a random 0.8 to 1.2, so a hit of -50 removes 40 to 60 HP.
 			HP = HP + amount * Random.Range (0.8f, 1.2f);
 
-			// Death triggers only below zero; exactly 0 HP still counts as alive here.
-			if (HP < 0) {
+			// Death triggers only below zero, once; exactly 0 HP still counts as alive here.
+			if (HP < 0 && !isDead) {
 				Die ();
 			}
 		}

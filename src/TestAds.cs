@@ -22,7 +22,7 @@ public class TestAds : MonoBehaviour
 	private void OnEnable()
 	{
 		loadingPanel.SetActive(true);
-		// Loading panel stays visible until OnAdsLoad reports, whether loading succeeded or not.
+		// Loading panel stays visible until both OnAdsLoad and OnLoad report, whether loading succeeded or not.
 		GBNHZinit.AddOnLoadListener(OnAdsLoad);
 		GBNCloud.AddOnLoadListener(OnLoad);
 	}
@@ -40,7 +40,7 @@ public class TestAds : MonoBehaviour
 	{
 		charText.text += (ok == false) ? "Не загружены данные по Crosspromo и Youtube\n" : "Загружены данные по Crosspromo и Youtube\n";
 		adsLoaded = true;
-		loadingPanel.SetActive(false);
+		if (balanceLoaded == true) loadingPanel.SetActive(false);
 	}
 
 	#endregion

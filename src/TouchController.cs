@@ -46,6 +46,7 @@ public class TouchController : MonoBehaviour {
 	
 	void AddTouch(Touch touch)
 	{
+			screenHeight = Screen.height;
 			Vector2 position = new Vector2(touch.position.x, screenHeight - touch.position.y);
 			for (int i = 0; i < controls.Count; i ++)
 			{

@@ -16,7 +16,7 @@ public class UI_Timer : MonoBehaviour {
         // Example: timer 125.7 gives minutes 2 and seconds 5, shown as "02" and "05".
         minutes = (int)(timer / 60);
         seconds = (int)(timer % 60);
-        MinutesText.text = "0" + minutes.ToString();
+        MinutesText.text = (minutes > 9 ? "" : "0") + minutes.ToString();
         if (seconds > 9)
         {
             SecondsText.text = seconds.ToString();

@@ -228,6 +228,8 @@ public class ArmyTests : CityScene {
 		Assert.Equal(50, agent.avoidancePriority);
 		Assert.Equal(0, agent.speed);
 		Assert.Equal(50, menu.RewardForMission);
+		truck.GetComponent<Stats>().ChangeHP(-200);
+		Assert.Equal(50, menu.RewardForMission);
 	}
 
 	[Fact]

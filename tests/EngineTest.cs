@@ -14,6 +14,7 @@ public class EngineTest {
 
 	public EngineTest(){
 		Host.Reset();
+		Screen.height = 1080;
 		Random.InitState(7);
 		System.Console.SetOut(log);
 	}

@@ -225,6 +225,9 @@ public class FarmTests : EngineTest {
 		Host.Frame(3);
 		Assert.Equal(50, car.WColBack[0].brakeTorque);
 		Assert.Equal(0, car.motor);
+		Input.touches = new Touch[0];
+		Host.Frame(3);
+		Assert.Equal(0, car.WColBack[0].brakeTorque);
 	}
 
 	[Fact]

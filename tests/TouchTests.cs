@@ -91,6 +91,16 @@ public class TouchTests : EngineTest {
 		Assert.Equal(PedalLeft.ButtonState.Stay, pedal.buttonState);
 		Hold(TouchPhase.Ended);
 		Assert.Equal(PedalLeft.ButtonState.Up, pedal.buttonState);
+
+		// Turned upright, the pedal stays where it is drawn and takes the touch and the mouse there.
+		Screen.height = 1920;
+		TouchAt(100, 1020, TouchPhase.Began);
+		Host.Frame();
+		Assert.Equal(PedalLeft.ButtonState.Down, pedal.buttonState);
+		Input.touches = new Touch[0];
+		Input.mousePosition = new Vector3(100, 1020, 0);
+		Host.Frame();
+		Assert.Equal(global::Control.MouseState.Hover, pedal.mouseState);
 	}
 
 	[Fact]
