@@ -14,8 +14,8 @@ public class UI_SetMissionInfoText : MonoBehaviour {
 
 	public void GenerateText(CityMissionGenerator.Cargo cargo){
 		MissionInfo.text = cargo.Info;
-		// Cargo type 0 is shown as Light; any other value as Heavy.
-		if (cargo.cargoType == 0) {
+		// Light cargo is shown as Light; any other type as Heavy.
+		if (cargo.cargoType == CityMissionGenerator.CargoType.Light) {
 			CargoType.text = "Light";
 		} else {
 			CargoType.text = "Heavy";

@@ -23,8 +23,8 @@ public class gLevels : MonoBehaviour {
 
 		Debug.Log("Ended levels: ");
 		Debug.Log(p_endedLevel);
-		// Requires btn to hold 6 buttons.
-		UpdateStars(6);
+		// Requires btn to hold p_maxLevel buttons.
+		UpdateStars(p_maxLevel);
 	}
 	
 	void UpdateStars(int n){
