@@ -128,7 +128,7 @@ public class CityMissionGenerator : MonoBehaviour {
 	public void SpawnHeavyCargo(){
 		// Heavy cargo prefabs are indexed by the name index, so HeavyCargoPrefabs must match
 		// HeavyCargoNames in length and order.
-		HeavyCargo=Instantiate(HeavyCargoPrefabs[SelectedCargo.Index],SelectedCargo.LoadHere.position,Quaternion.identity) as GameObject;
+		HeavyCargo=Instantiate(HeavyCargoPrefabs[SelectedCargo.Index],SelectedCargo.LoadHere.position,Quaternion.identity);
 	}
 
 	public void BTN_MissionButton(){

@@ -124,7 +124,7 @@ public class FireMissionGenerator : MonoBehaviour {
 	public void BTN_SelectMission(int index){
         // The chosen fire is a copy made active at the template's position, so the template in
         // PossibleFireSingles stays untouched.
-        GameObject BurningPlace=Instantiate(AvailableFirePlaces[index].fireSingle.gameObject,AvailableFirePlaces[index].fireSingle.transform.position,AvailableFirePlaces[index].fireSingle.transform.rotation) as GameObject;
+        GameObject BurningPlace=Instantiate(AvailableFirePlaces[index].fireSingle.gameObject,AvailableFirePlaces[index].fireSingle.transform.position,AvailableFirePlaces[index].fireSingle.transform.rotation);
         BurningPlace.SetActive(true);
         SelectedFireSingle=BurningPlace.GetComponent<FireSingle>();
         SelectedFirePlace=AvailableFirePlaces[index];

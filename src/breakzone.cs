@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Sets inBrakeZone while a collider with a Car is inside. The bool cast uses Unity's
+/// Sets inBrakeZone while a collider with a Car is inside. The bool test uses Unity's
 /// destroyed-object check.
 /// </summary>
 public class breakzone : MonoBehaviour
@@ -9,14 +9,14 @@ public class breakzone : MonoBehaviour
 	
 	void OnTriggerEnter(Collider coll)
 	{
-		if((bool)coll.GetComponent<Car>()){
+		if(coll.GetComponent<Car>()){
 			coll.GetComponent<Car>().inBrakeZone = true;
 		}
 		
 	}
 	void OnTriggerExit (Collider coll)
 	{
-		if((bool)coll.GetComponent<Car>()){
+		if(coll.GetComponent<Car>()){
 			coll.GetComponent<Car>().inBrakeZone = false;
 		}
 	}
