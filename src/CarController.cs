@@ -99,7 +99,6 @@ public class CarController : MonoBehaviour {
                 
                 angle2bot = ff.transform.rotation.eulerAngles.y - this.transform.rotation.eulerAngles.y;
 
-                Vector3 targetDir = botPoint_.transform.position;
                 Vector2 forward = new Vector2(transform.forward.x, transform.forward.z);
                 forward = forward.normalized / forward.normalized.magnitude;
                 Vector2 formae = new Vector2(ff.transform.forward.normalized.x, ff.transform.forward.normalized.z);

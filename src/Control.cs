@@ -187,8 +187,7 @@ public class Control : MonoBehaviour {
 	
 	protected Vector2 GetTouchPosition(int i)
 	{
-		Touch touch = touches[i];
-		return new Vector2(touch.position.x, screenHeight - touches[i].position.y);
+		return new Vector2(touches[i].position.x, screenHeight - touches[i].position.y);
 	}
 	
 	protected

@@ -80,12 +80,11 @@ public class Shooting : MonoBehaviour {
 	public void FindTargetForAutoAim(){
 		Ray ray = new Ray (cam.position, aimingPoint.transform.position - cam.position);
 		RaycastHit hit;
-		Quaternion AimForward;
 
 		// Shorter range than BTN_Shoot (160 against 1000); the result only refreshes AutoAimTarget
 		// and the rotation is discarded.
 		if (Physics.Raycast (ray, out hit, 160, NotPlayer)) {
-			AimForward = CheckAutoAim (Quaternion.LookRotation (hit.point - transform.position));
+			CheckAutoAim (Quaternion.LookRotation (hit.point - transform.position));
 
 		} else {
 		}

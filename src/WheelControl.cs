@@ -47,10 +47,9 @@ public class WheelControl : Control
 		if (mouseState == MouseState.Stay)
 		{	
 			
-			Vector3 clms = Input.mousePosition;
 			// Input y grows upward but GUI y grows downward, so y is flipped before comparing with
 			// ControlRect.
-			mousePos = new Vector2(clms.x, Screen.height - Input.mousePosition.y); 
+			mousePos = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); 
 			
 			mouseDelta = new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y"));
 			// Mouse axis deltas are small units, so they are scaled by 5; touch deltas are already
@@ -63,11 +62,9 @@ public class WheelControl : Control
 		{	
 			
 			Touch cTouch = GetTouch (0); 
-			Vector2 cpos = cTouch.position; 
-			mousePos = new Vector2(cpos.x, Screen.height - cTouch.position.y);
+			mousePos = new Vector2(cTouch.position.x, Screen.height - cTouch.position.y);
 
-			Vector2 cdpos = cTouch.deltaPosition; 
-			mouseDelta = new Vector2(cdpos.x, cTouch.deltaPosition.y);
+			mouseDelta = cTouch.deltaPosition;
 			
 			UpdateWheel(mousePos, mouseDelta);
 		}
