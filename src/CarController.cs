@@ -90,10 +90,10 @@ public class CarController : MonoBehaviour {
         {
             // Waypoints are found by name: "p0", "p1" and so on. This class never changes
             // botPoint.
-            GameObject botPoint_ = GameObject.Find("p"+botPoint.ToString());
-            if (botPoint_ != null)
+            GameObject waypoint = GameObject.Find("p"+botPoint.ToString());
+            if (waypoint != null)
             {
-                botPT = botPoint_.transform.position;
+                botPT = waypoint.transform.position;
                 ff.transform.LookAt(botPT);
                 float angle2bot;
                 
@@ -101,11 +101,11 @@ public class CarController : MonoBehaviour {
 
                 Vector2 forward = new Vector2(transform.forward.x, transform.forward.z);
                 forward = forward.normalized / forward.normalized.magnitude;
-                Vector2 formae = new Vector2(ff.transform.forward.normalized.x, ff.transform.forward.normalized.z);
-                formae = formae.normalized / formae.normalized.magnitude;
+                Vector2 toWaypoint = new Vector2(ff.transform.forward.normalized.x, ff.transform.forward.normalized.z);
+                toWaypoint = toWaypoint.normalized / toWaypoint.normalized.magnitude;
                 // Unsigned angle, 0 to 180 degrees, between the car's heading and ff's heading
                 // toward the waypoint, measured on the XZ plane.
-                angle2bot = Mathf.Acos(forward.x * formae.x + forward.y * formae.y) * Mathf.Rad2Deg;
+                angle2bot = Mathf.Acos(forward.x * toWaypoint.x + forward.y * toWaypoint.y) * Mathf.Rad2Deg;
 
                 // Probe: yaw 5 degrees right, re-measure, then yaw back. If the angle grows, the
                 // waypoint lies to the left.
@@ -115,19 +115,19 @@ public class CarController : MonoBehaviour {
 
                 transform.Rotate(new Vector3(0, -5, 0));
 
-                float angle1 = Mathf.Acos(forward.x * formae.x + forward.y * formae.y) * Mathf.Rad2Deg; 
+                float angle1 = Mathf.Acos(forward.x * toWaypoint.x + forward.y * toWaypoint.y) * Mathf.Rad2Deg; 
                 
                 float str = 0;
-                float yEd = 0.2f;
+                float extraAccel = 0.2f;
 
                 if (angle1 > angle2bot)
                 {
                     // Steering reaches full lock at 45 degrees or more. Example: 18 degrees gives
-                    // 0.4. Near full lock yEd drops to 0, so throttle falls from 0.7 to 0.5.
+                    // 0.4. Near full lock extraAccel drops to 0, so throttle falls from 0.7 to 0.5.
                     str = -Mathf.Clamp(angle2bot / 45, 0, 1);
                     if (str < -0.95f)
                     {
-                        yEd = 0;
+                        extraAccel = 0;
                     }
                 }
                 else if (angle1 < angle2bot)
@@ -135,12 +135,12 @@ public class CarController : MonoBehaviour {
                     str = Mathf.Clamp(angle2bot / 45, 0, 1);
                     if (str > 0.95f)
                     {
-                        yEd = 0;
+                        extraAccel = 0;
                     }
                 }
                 Debug.DrawLine(ff.transform.position, ff.transform.position + ff.transform.forward * 5);
                 steering = str;
-                accel = 0.5f + yEd;
+                accel = 0.5f + extraAccel;
             }
             else
             {

@@ -64,35 +64,35 @@ public class CityMissionGenerator : MonoBehaviour {
                 CargoName = instance.HeavyCargoNames[Index];
 				// Load place is picked first and unload is redrawn until it differs; this needs at
 				// least two places or the loop would never end.
-				int lHp=Random.Range(0,instance.HeavyCargoPlaces.Length);
-				LoadHere=instance.HeavyCargoPlaces[lHp].transform;
-				int uHp=lHp;
+				int loadIndex=Random.Range(0,instance.HeavyCargoPlaces.Length);
+				LoadHere=instance.HeavyCargoPlaces[loadIndex].transform;
+				int unloadIndex=loadIndex;
 				if(instance.HeavyCargoPlaces.Length>1){
-					while(uHp==lHp){
-						uHp=Random.Range(0,instance.HeavyCargoPlaces.Length);
+					while(unloadIndex==loadIndex){
+						unloadIndex=Random.Range(0,instance.HeavyCargoPlaces.Length);
 					}
 				}else{
 					Debug.LogError("Heavy Susla-huyusla");
 					Debug.Break();
 				}
 				// With only one place the unload equals the load place after the pause.
-				UnloadHere=instance.HeavyCargoPlaces[uHp].transform;
+				UnloadHere=instance.HeavyCargoPlaces[unloadIndex].transform;
 			}else{
 				if(cargoType==CargoType.Light){
 					Index=Random.Range(0,instance.LightCargoNames.Length);
                     CargoName = instance.LightCargoNames[Index];
-					int lHp=Random.Range(0,instance.LightCargoPlaces.Length);
-					LoadHere=instance.LightCargoPlaces[lHp].transform;
-					int uHp=lHp;
+					int loadIndex=Random.Range(0,instance.LightCargoPlaces.Length);
+					LoadHere=instance.LightCargoPlaces[loadIndex].transform;
+					int unloadIndex=loadIndex;
 					if(instance.LightCargoPlaces.Length>1){
-						while(uHp==lHp){
-							uHp=Random.Range(0,instance.LightCargoPlaces.Length);
+						while(unloadIndex==loadIndex){
+							unloadIndex=Random.Range(0,instance.LightCargoPlaces.Length);
 						}
 					}else{
 						Debug.LogError("Light Susla-huyusla");
 						Debug.Break();
 					}
-					UnloadHere=instance.LightCargoPlaces[uHp].transform;
+					UnloadHere=instance.LightCargoPlaces[unloadIndex].transform;
 				}
 			}
 			Distance=(LoadHere.position-UnloadHere.position).magnitude;
