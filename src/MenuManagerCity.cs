@@ -253,12 +253,12 @@ public class MenuManagerCity : MonoBehaviour {
 	}
 	
 	public void BTN_BuyUpgrade(int index){
-		string CurrentHelicopter = "upgrade_" + SelectedHelicopter + "_" + index;
-		int CurrentUpgrade = PlayerPrefs.GetInt(CurrentHelicopter);
+		string UpgradeKey = "upgrade_" + SelectedHelicopter + "_" + index;
+		int CurrentUpgrade = PlayerPrefs.GetInt(UpgradeKey);
 		// CurrentUpgrade must be below 10, which holds because the button is hidden at the cap.
 		if(UpgradeCost[CurrentUpgrade] <= money){
 			GBNHZshow.Instance.Show("upgrade");
-			PlayerPrefs.SetInt(CurrentHelicopter, CurrentUpgrade+1);
+			PlayerPrefs.SetInt(UpgradeKey, CurrentUpgrade+1);
 			money-=UpgradeCost[CurrentUpgrade];
 			PlayerPrefs.SetInt("money",money);
 			LANRIDORFlurry.Instance.pSetEventKeyVal("User upgrade", "upgrade_" + SelectedHelicopter + "_" + index);
